@@ -552,9 +552,11 @@ public class Controller : MonoBehaviour
 	}
 
 	public void rateUsBtn(){
+		Application.OpenURL ("market://details?id=" + Application.bundleIdentifier);
 	}
 
 	public void moreFunBtn(){
+		Application.OpenURL ("market://search?q=pub:" + Application.companyName);
 	}
 
 	public void supportGame(){

@@ -58,9 +58,15 @@ public class RemoveAdPrefab : MonoBehaviour
 
 	public void BtnYesRewardedVideo()
 	{
-
+		mRewardedvideoMenu.SetActive(false);
+		AdInitializer.ShowRewardedVideo (() => GameObject.Find ("2DController").SendMessage ("onRewardedVideoCompleted"));
 	}
 	public void BtnYesRemoveAds()
 	{
+		// Only a paid purchase removes the ads.
+		if (Billing.Purchase (AppConstants.REMOVE_ADS)) {
+			GameManager.Instance.remove_ads ();
+			HideRemoveAdsMenu ();
+		}
 	}
 }

@@ -101,6 +101,7 @@ public class TerrorBehaviour1 : MonoBehaviour
 	public void setAttack ()
 	{
 		autoattackplayerflag = true;
+		StartCoroutine ("AttackPlayer");
 	}
 
 	/// <summary>
@@ -164,6 +165,23 @@ public class TerrorBehaviour1 : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
+		// The animation and the speed come back once the pause has passed.
+		if (pauseFlag && Time.time - setPauseTime >= pauseT) {
+			pauseFlag = false;
+			GetComponent<Animation> ().enabled = true;
+			moveSpeed = tmpMoveSpeed;
+		}
+		// Walks the chosen waypoints in turn, facing each.
+		if (moveFlag && waypointId < waypoints.Length) {
+			direction = waypoints [waypointId].position - myTransform.position;
+			direction.y = 0;
+			if (direction.magnitude < 0.2f) {
+				waypointId++;
+			} else {
+				myTransform.rotation = Quaternion.LookRotation (direction);
+				characterCtrl.Move (direction.normalized * moveSpeed * Time.deltaTime);
+			}
+		}
 	}
 
 	
@@ -236,8 +254,7 @@ public class TerrorBehaviour1 : MonoBehaviour
 					// Random.Range(4,6) with integers returns 4 or 5, so enemies above level 1
 					// leave after their 5th or 6th shot.
 					if (shootcount > Random.Range(4,6) && enemyLevel > 1) {
-						// StopCoroutine by name affects only coroutines started by name; it cannot
-						// end this loop if the loop was started another way.
+						// setAttack starts this loop by name, so StopCoroutine by name ends it.
 						StopCoroutine ("AttackPlayer");
 						GetComponent<Animation> ().CrossFade ("ShootForward");
 						Debug.Log ("Bullets limit reached !");
@@ -245,6 +262,9 @@ public class TerrorBehaviour1 : MonoBehaviour
 					}
 
 					
+					shotAudio.Play ();
+					GameManager.Instance.PlayerHealth -= 5;
+					StartCoroutine (showBlood ());
 					StartCoroutine (ShotAction ());
 					shotFlag = true;
 				}
@@ -319,6 +339,7 @@ public class TerrorBehaviour1 : MonoBehaviour
 	
 	public void DeadAction ()
 	{
+		GameManager.Instance.NumOfEnemiesHit++;
 		StartCoroutine (DeathAction ());
 	}
 	
@@ -384,9 +405,8 @@ public class TerrorBehaviour1 : MonoBehaviour
 			GetComponent<Animation> ().CrossFade ("HittedSitdown");
 			moveSpeed = 0;
 		} else if (animName == "ShootStand" || animName == "ShootPos" || animName == "ShootForward") {
-			// Random.Range(1,2) with integers always returns 1, so this branch always plays
-			// HittedShootPos.
-			if (Random.Range (1, 2) == 1) {
+			// Random.Range(1,3) with integers returns 1 or 2: HittedShootPos or HittedStand.
+			if (Random.Range (1, 3) == 1) {
 				GetComponent<Animation> ().CrossFade ("HittedShootPos");
 			} else {
 				GetComponent<Animation> ().CrossFade ("HittedStand");

@@ -12,9 +12,11 @@ public class UpDownHandling : MonoBehaviour, IPointerDownHandler, IPointerUpHand
 
 	public void OnPointerUp (PointerEventData data)
 	{
+		Player.SendMessage (name + "Up");
 	}
 
 	public void OnPointerDown (PointerEventData data)
 	{
+		Player.SendMessage (name + "Down");
 	}
 }

@@ -50,12 +50,13 @@ public class Zoombie : MonoBehaviour {
 				// isZoombieReached blocks repeat hits until showBlood clears it one second later.
 				if (hit.collider.gameObject.name == "PlayerHurt" && isZoombieReached == false) {
 					Debug.Log ("Player detected..!");
+					// Health drops before showBlood, which puts it on the slider at once.
+					GameManager.Instance.PlayerHealth = GameManager.Instance.PlayerHealth - 5;
 					StartCoroutine (showBlood());
 					transform.GetChild (0).GetComponent<Animation> ().Play ("attack1");
 				
 					zoombieState = 1;
 					isZoombieReached = true;
-					GameManager.Instance.PlayerHealth = GameManager.Instance.PlayerHealth - 5;
 
 
 					// Needs an object named "Zombieattack" with an AudioSource.

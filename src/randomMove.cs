@@ -18,7 +18,6 @@ public class randomMove : MonoBehaviour {
 
 	void move()
 	{
-		count++;
 		switch (count)
 		{
 			case 0:
@@ -29,7 +28,8 @@ public class randomMove : MonoBehaviour {
 				break;
 		}
 		
-		// count rises before the switch and resets to 0 once it passes 2.
+		// count rises after the switch and resets to 0 once it passes 2.
+		count++;
 		if(count>2)
 			count = 0;
 	

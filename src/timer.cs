@@ -64,10 +64,11 @@ public class timer : MonoBehaviour {
 		timeLeft -= Time.deltaTime;
 		// F0 rounds to whole seconds, so 37.4 shows "00 : 37".
 		text.text =  "00 : " + timeLeft.ToString ("F0");
-		// Below one second the round ends by sending gameOver to "2DController".
+		// Below one second the round ends by sending gameOver to "2DController", once.
 		if (timeLeft < 1) 
 		{
 			GameObject.Find ("2DController").SendMessage ("gameOver");
+			enabled = false;
 		}
 	}
 }
