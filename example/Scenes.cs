@@ -152,8 +152,11 @@ public static class Scenes
 			return;
 		}
 		if (words [0] == "load") {
+			// The frame that loads the scene, then its first frame; scene 1 loads the level in its
+			// first frame, so one more.
 			Application.LoadLevel (int.Parse (words [1]));
-			Engine.Frame (0.05f);
+			for (int frames = 3; frames > 0; frames--)
+				Engine.Frame (0.05f);
 			return;
 		}
 		if (words [0] == "show") {

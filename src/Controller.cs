@@ -411,6 +411,7 @@ public class Controller : MonoBehaviour
 		Time.timeScale = 1;
 		AudioListener.pause = false;
 		dialogBox.SetActive(false);
+		resetFinalDialog();
 	}
     
     public void mainMenuBtn()

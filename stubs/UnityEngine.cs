@@ -200,10 +200,9 @@ namespace UnityEngine
 		}
 	}
 
-	public class YieldInstruction { }
-	public class WaitForEndOfFrame : YieldInstruction { }
-	public class WaitForFixedUpdate : YieldInstruction { }
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForEndOfFrame { }
+	public class WaitForFixedUpdate { }
+	public class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds (float seconds) { this.seconds = seconds; }

@@ -6,8 +6,8 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, easeInExpo }
-	public enum LoopType { none, pingPong }
+	public enum EaseType { easeInExpo }
+	public enum LoopType { pingPong }
 
 	Hashtable args;
 	bool scale, local;

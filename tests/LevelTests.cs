@@ -28,7 +28,6 @@ public class LevelTests : World
 	{
 		Game.currentLevel = level;
 		Play ("load 2");
-		Play ("wait 0.05");
 		if (text != null)
 			Assert.Equal (text, Text ("Timer"));
 		else
@@ -137,7 +136,6 @@ public class LevelTests : World
 		PlayerPrefs.SetInt ("trackcounter", saved);
 		Game.currentLevel = level;
 		Play ("load " + (level + 1));
-		Play ("wait 0.05");
 		Game.NumOfEnemiesHit = 3;
 		Play ("wait 0.6");
 		Assert.Equal (counter, PlayerPrefs.GetInt ("trackcounter"));
@@ -161,6 +159,11 @@ public class LevelTests : World
 		Play ("2DController resumeBtn");
 		Assert.Null (Find ("DialogBox"));
 		Assert.Equal (1, Time.timeScale);
+		// A later dialog shows its own texts again.
+		Game.NumOfEnemiesHit = 3;
+		Play ("wait 0.6");
+		Assert.NotNull (Find ("WinText"));
+		Assert.NotNull (Find ("NextButton"));
 	}
 
 	[Fact]

@@ -8,7 +8,6 @@ public class MenuTests : World
 	public void FirstLaunchWritesTheDefaultsOnce ()
 	{
 		Play ("load 0");
-		Play ("wait 0.05");
 		Assert.True (PlayerPrefsX.GetBool (AppConstants.IS_FIRST_TIME));
 		Assert.False (PlayerPrefsX.GetBool (AppConstants.REMOVE_ADS, true));
 		Assert.Equal (0, PlayerPrefs.GetInt (AppConstants.RATING_DIALOG, -1));
@@ -22,7 +21,6 @@ public class MenuTests : World
 		Engine.Reset ();
 		PlayerPrefs.path = prefsFile;
 		Play ("load 0");
-		Play ("wait 0.05");
 		Assert.Equal (99f, PlayerPrefs.GetFloat (AppConstants.Moneyprefix));
 	}
 
@@ -49,7 +47,6 @@ public class MenuTests : World
 	public void SoundSettingsDialogFlipsEachSwitch ()
 	{
 		Play ("load 0");
-		Play ("wait 0.05");
 		Assert.Null (Find ("SoundSettingDialogue"));
 		Play ("SoundSettings SettingButtonOnClick");
 		Assert.NotNull (Find ("MusicOnButton"));
@@ -74,7 +71,6 @@ public class MenuTests : World
 	public void PlayStartsLevelOne ()
 	{
 		Play ("load 1");
-		Play ("wait 0.05");
 		Assert.Equal (1, GameManager.Instance.currentLevel);
 		Assert.Equal (2, Application.loadedLevel);
 	}
@@ -85,7 +81,6 @@ public class MenuTests : World
 	public void RewardedVideoRevivesAfterAGameOver (int health, int revived)
 	{
 		Play ("load 0");
-		Play ("wait 0.05");
 		StartLevel ();
 		Game.PlayerHealth = health;
 		if (health > 0)
@@ -110,7 +105,6 @@ public class MenuTests : World
 	public void RemoveAdsIsBoughtOnlyWhenPaid ()
 	{
 		Play ("load 0");
-		Play ("wait 0.05");
 		Play ("RemoveAdPrefab ShowRemoveAdsMenu");
 		Play ("RemoveAdPrefab BtnYesRemoveAds");
 		Assert.NotNull (Find ("RemoveAdsMenu"));

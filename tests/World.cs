@@ -49,6 +49,5 @@ public abstract class World
 	protected static void StartLevel ()
 	{
 		Play ("load 1");
-		Play ("wait 0.1");
 	}
 }
