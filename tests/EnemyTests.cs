@@ -67,14 +67,16 @@ public class EnemyTests : World
 	[Fact]
 	public void OnlyEnemiesAboveLevelOneLeave ()
 	{
-		StartLevel ();
+		// Level 10's 65 s outlast the shots.
+		Game.currentLevel = 10;
+		Play ("load 11");
 		Play ("Enemy2 setAttack");
-		Play ("wait 14");
+		Play ("wait 13");
 		Assert.InRange ((50 - Game.PlayerHealth) / 5, 5, 6);
 		Assert.Equal (1, Printed ("Bullets limit reached !"));
 		Game.PlayerHealth = 50;
 		Play ("Enemy1 setAttack");
-		Play ("wait 14");
+		Play ("wait 16");
 		Assert.True (Game.PlayerHealth <= 15);
 	}
 
