@@ -24,7 +24,7 @@ public class Zoombie : MonoBehaviour {
 		playerEnergy = 50;
 		// Every zombie sets the shared pause flag when it starts, so none move until other code
 		// clears it.
-		GameManager.Instance.pauseStatus = true;;
+		GameManager.Instance.pauseStatus = true;
 	}
 	
 	// Update is called once per frame
@@ -43,7 +43,7 @@ public class Zoombie : MonoBehaviour {
 			}
 
 			// Looks only 3 units straight ahead.
-			if (Physics.Raycast (new Vector3 (transform.position.x, transform.position.y, transform.position.z), transform.TransformDirection (Vector3.forward), out hit, 3f) == true) {
+			if (Physics.Raycast (transform.position, transform.TransformDirection (Vector3.forward), out hit, 3f)) {
 				Debug.DrawLine (transform.position, hit.point, Color.blue); 
 
 			
@@ -78,7 +78,7 @@ public class Zoombie : MonoBehaviour {
 	 IEnumerator showBlood()
 	{
 		blood.SetActive(true);
-		slider.value = (float)GameManager.Instance.PlayerHealth;
+		slider.value = GameManager.Instance.PlayerHealth;
 		// Two half-second waits make one second between hits, at most 5 health per second.
 		yield return new WaitForSeconds (0.5f);
 		blood.SetActive(false);
