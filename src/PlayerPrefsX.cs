@@ -11,7 +11,7 @@ public class PlayerPrefsX
     public static bool GetBool(string name) 
     {   
         // A missing key reads as 0 and any value other than 1 reads false.
-        return PlayerPrefs.GetInt(name) == 1 ? true : false;
+        return PlayerPrefs.GetInt(name) == 1;
     }
     public static bool GetBool(string name, bool defaultValue) 
     {
