@@ -296,12 +296,12 @@ public class Controller : MonoBehaviour
         // currentLevel is raised before the save, so the stored value is compared against the
         // level just unlocked.
         GameManager.Instance.currentLevel++;
-        int level = PlayerPrefs.GetInt ("trackcounter", 0);
+        int level = PlayerPrefs.GetInt (AppConstants.TRACK_COUNTER_STRING, 0);
         // The saved track counter only goes up, by one per win, and stops at 10.
         if (level < 10 && GameManager.Instance.currentLevel > level) {          
             ++level;
 
-            PlayerPrefs.SetInt ("trackcounter", level);
+            PlayerPrefs.SetInt (AppConstants.TRACK_COUNTER_STRING, level);
         }
         showDialog();
 		AdInitializer.ShowGameCompleteScreenAdd ();
