@@ -354,7 +354,7 @@ public class Controller : MonoBehaviour
             gameOverText.SetActive(false);
             nextLevelBtn.SetActive(false);
 			hideFeedBackBtn ();
-			StartCoroutine(ShowDialouge2());
+			StartCoroutine(ShowPauseDialog());
 		}
 	}
 
@@ -379,7 +379,7 @@ public class Controller : MonoBehaviour
 	/// The pause dialog leaves timeScale unchanged, so the game keeps running behind it until the
 	/// player resumes.
 	/// </summary>
-	IEnumerator ShowDialouge2()
+	IEnumerator ShowPauseDialog()
 	{
 		yield return new WaitForSeconds(0.5f);
 		
