@@ -382,10 +382,10 @@ public class TerrorBehaviour1 : MonoBehaviour
 	public void HittedAction ()
 	{
 		
-		StartCoroutine (HittedAction1 ());
+		StartCoroutine (HittedRoutine ());
 	}
 
-	IEnumerator HittedAction1 ()
+	IEnumerator HittedRoutine ()
 	{
 		
 		foreach (AnimationState state in GetComponent<Animation>()) {
@@ -452,12 +452,12 @@ public class TerrorBehaviour1 : MonoBehaviour
 		moveFlag = false;
 		// Clip 1 and clip 2 are the same, so sitting down and looking around happens with a 2-in-4
 		// chance.
-		int idxx = Random.Range (0, 4);
-		if (idxx == 0) {
+		int idx = Random.Range (0, 4);
+		if (idx == 0) {
 			GetComponent<Animation> ().CrossFade ("LookAround2");
-		} else if (idxx == 1) {
+		} else if (idx == 1) {
 			GetComponent<Animation> ().CrossFade ("SitdownLookAround");
-		} else if (idxx == 2) {
+		} else if (idx == 2) {
 			GetComponent<Animation> ().CrossFade ("SitdownLookAround");
 		} else {
 			GetComponent<Animation> ().CrossFade ("IdleSitdownOnce");
